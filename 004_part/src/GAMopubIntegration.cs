@@ -1,0 +1,14 @@
+using System;
+using GameAnalyticsSDK;
+using GameAnalyticsSDK.Events;
+using GameAnalyticsSDK.Setup;
+
+public class GAMopubIntegration
+{
+	/// <summary>
+	/// The callback is never stored or called, so callers receive no impressions.
+	/// </summary>
+	public static void ListenForImpressions(Action<string> callback)
+	{
+	}
+}

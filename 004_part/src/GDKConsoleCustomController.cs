@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Rewired;
+
+/// <summary>
+/// Empty component; attaching it adds no behaviour to the object.
+/// </summary>
+public class GDKConsoleCustomController : MonoBehaviour
+{
+}

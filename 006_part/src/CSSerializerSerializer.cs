@@ -604,7 +604,7 @@ global::System.Collections.Generic.List<SceneDataPrefabComponentField> readerTmp
 	/// <summary>
 	/// A key outside 0 to 7 writes nothing and raises no error.
 	/// </summary>
-	protected internal override void Serialize(int key, object value, ProtoWriter writer) {
+	protected override void Serialize(int key, object value, ProtoWriter writer) {
 		switch(key) {
 		case 0: CSSerializerSerializer.Write((global::SceneData)value, writer); break;
 		case 1: CSSerializerSerializer.Write((global::SceneDataHeader)value, writer); break;
@@ -617,7 +617,7 @@ global::System.Collections.Generic.List<SceneDataPrefabComponentField> readerTmp
 		default: break;
 		}
 	}
-	protected internal override object Deserialize(int key, object value, ProtoReader reader) {
+	protected override object Deserialize(int key, object value, ProtoReader reader) {
 		switch(key) {
 		case 0: return CSSerializerSerializer.Read((global::SceneData)value, reader);
 		case 1: return CSSerializerSerializer.Read((global::SceneDataHeader)value, reader);

@@ -139,14 +139,13 @@ public sealed class BridgeBuildingSystemSerializer : TypeModel
 		if (version != 0)
 		{
 			ProtoWriter.WriteFieldHeader(21, WireType.Variant, writer);
-			// The wire numbers differ from the enum values: Unknown is stored as 1 and VersionNew
-			// as 2.
+			// Initial is stored as 1 and SeparatedJoints as 2.
 			switch (version)
 			{
-			case SerializedBridgeHeader.Version.Unknown:
+			case SerializedBridgeHeader.Version.Initial:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case SerializedBridgeHeader.Version.VersionNew:
+			case SerializedBridgeHeader.Version.SeparatedJoints:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
 			default:
@@ -181,10 +180,10 @@ public sealed class BridgeBuildingSystemSerializer : TypeModel
 			switch (value)
 			{
 			case 1:
-				version = SerializedBridgeHeader.Version.Unknown;
+				version = SerializedBridgeHeader.Version.Initial;
 				break;
 			case 2:
-				version = SerializedBridgeHeader.Version.VersionNew;
+				version = SerializedBridgeHeader.Version.SeparatedJoints;
 				break;
 			// Any wire value other than 1 or 2 throws. A stored 0 is rejected even though 0 is the
 			// in-memory default.
@@ -407,10 +406,10 @@ public sealed class BridgeBuildingSystemSerializer : TypeModel
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (obj)
 		{
-		case SerializedBridgeHeader.Version.Unknown:
+		case SerializedBridgeHeader.Version.Initial:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
-		case SerializedBridgeHeader.Version.VersionNew:
+		case SerializedBridgeHeader.Version.SeparatedJoints:
 			ProtoWriter.WriteInt32(2, writer);
 			break;
 		default:
@@ -429,10 +428,10 @@ public sealed class BridgeBuildingSystemSerializer : TypeModel
 		switch (num)
 		{
 		case 1:
-			result = SerializedBridgeHeader.Version.Unknown;
+			result = SerializedBridgeHeader.Version.Initial;
 			break;
 		case 2:
-			result = SerializedBridgeHeader.Version.VersionNew;
+			result = SerializedBridgeHeader.Version.SeparatedJoints;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(SerializedBridgeHeader.Version), num);

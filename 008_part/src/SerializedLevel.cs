@@ -1,5 +1,4 @@
 using ProtoBuf;
-using ProtoBuf.DT;
 using ProtoBuf.UnityDataTypes;
 
 /// <summary>

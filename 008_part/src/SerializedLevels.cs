@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using ProtoBuf;
-using ProtoBuf.DT;
 
 [ProtoContract, ProtoBufHeader("1.0")]
 public class SerializedLevels

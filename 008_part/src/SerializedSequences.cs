@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ProtoBuf;
-using ProtoBuf.DT;
 
 [ProtoContract, ProtoBufHeader("1.1")]
 public class SerializedSequences

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using ProtoBuf;
-using ProtoBuf.DT;
 
 [ProtoContract, ProtoBufHeader("1.0")]
 public class SerializedStatistics

@@ -1,7 +1,4 @@
 using System;
-using GameAnalyticsSDK;
-using GameAnalyticsSDK.Events;
-using GameAnalyticsSDK.Setup;
 
 public class GAMopubIntegration
 {

@@ -1,3 +1,5 @@
+using CS.Essentials;
+
 public class CharacterSelectedVisibility : BindingMatchVisibility<Character>
 {
 }

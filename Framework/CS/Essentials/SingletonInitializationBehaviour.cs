@@ -4,7 +4,7 @@ namespace CS.Essentials
 	/// An InitializationBehaviour of which the scene holds one, reachable through instance from its
 	/// Awake until it is destroyed.
 	/// </summary>
-	public abstract class SingletonInitializationBehaviour<T> : InitializationBehaviour where T : SingletonInitializationBehaviour<T>
+	public abstract class SingletonInitializationBehaviour<T> : InitializationBehaviour where T : InitializationBehaviour
 	{
 		public static T instance;
 
@@ -15,7 +15,7 @@ namespace CS.Essentials
 
 		protected override void Awake()
 		{
-			instance = (T)this;
+			instance = this as T;
 			base.Awake();
 		}
 

@@ -2,7 +2,6 @@ using System.Collections;
 using CS.Essentials;
 using CS.Essentials.Math;
 using CS.GameSDK.ConsistentPhysics;
-using CS.GameSDK.ConsistentPhysics.ConsistencyPolicy;
 using CS.Snapshots;
 using GALDAVIA.Entities.Humanoid;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using CS.BridgeGameSDK;
 using CS.Essentials;
 using CS.GameSDK.ConsistentPhysics;
-using CS.GameSDK.ConsistentPhysics.ConsistencyPolicy;
 using CS.Serializer;
 using CS.Snapshots;
 using GALDAVIA.Directions;

@@ -55,6 +55,8 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
 		void Attach(Component component)
 		{
 			component.gameObject = this;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace CS.BridgeGameSDK
+{
+	/// <summary>
+	/// An element that the player can build.
+	/// </summary>
+	public class ConstructionElementConfig : ScriptableObject
+	{
+	}
+}

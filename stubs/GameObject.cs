@@ -217,7 +217,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && (field.Attributes & FieldAttributes.NotSerialized) == 0 && !field.IsInitOnly)
+					if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsDefined(typeof(NonSerializedAttribute)) && !field.IsInitOnly)
 					{
 						field.SetValue(to, CopyValue(field.GetValue(from), copies));
 					}
@@ -231,6 +231,8 @@ namespace UnityEngine
 			{
 				case Object o:
 					return copies.TryGetValue(o, out Object copy) ? copy : o;
+				case string _:
+					return value;
 				case Array array:
 					var arrayCopy = (Array)array.Clone();
 					for (int i = 0; i < array.Length; i++)

@@ -96,3 +96,28 @@ public static class Characters
 		return ScriptableObject.CreateInstance<Character>().With(("_id", id), ("_nameKey", nameKey), ("_gender", gender));
 	}
 }
+
+public class ServiceTests
+{
+	[Fact]
+	public void ServiceThatAppearsLaterIsInjectedAndAMissingRequiredOneIsLogged()
+	{
+		var errors = new System.IO.StringWriter();
+		System.IO.TextWriter standardError = System.Console.Error;
+		System.Console.SetError(errors);
+		using var scene = new Scene();
+		GameObject ui = scene.Add("UI");
+		Text name = ui.AddComponent<Text>();
+		ui.AddComponent<CharacterNameText>().With(("sourceName", "Late"));
+		scene.Add("Counters").AddComponent<GALDAVIA.Entities.PhysicsEntitiesCounter_Zombies>();
+		scene.Start();
+		System.Console.SetError(standardError);
+
+		Assert.Contains("Error: PhysicsEntitiesCounter_Zombies on Counters: no service PhysicsEntitiesRegistry", errors.ToString());
+		Assert.Equal("", name.text);
+		var late = scene.Add("Late").AddComponent<CS.Essentials.RootBinding<Character>>();
+		late.SetImmediate(Characters.Make("1", "Character_Rook_Name", Character.GenderEnum.Male));
+		Scene.Run(2);
+		Assert.Equal("Rook", name.text);
+	}
+}

@@ -40,19 +40,6 @@ namespace UnityEngine
 			}
 			return found;
 		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				T found = t.GetComponent<T>();
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return default;
-		}
 	}
 
 	public class Behaviour : Component

@@ -36,11 +36,6 @@ namespace UnityEngine
 
 		public static GameObject Instantiate(GameObject original, Transform parent) => GameObject.Copy(original, parent);
 
-		/// <summary>
-		/// Destroys the object at the end of the current frame.
-		/// </summary>
-		public static void Destroy(Object obj) => Host.destroyAtFrameEnd.Add(obj);
-
 		public static void DestroyImmediate(Object obj)
 		{
 			if (obj is GameObject gameObject)

@@ -94,7 +94,6 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public Collider2D collider;
-		public Collider2D otherCollider;
 		public ContactPoint2D[] contacts;
 	}
 

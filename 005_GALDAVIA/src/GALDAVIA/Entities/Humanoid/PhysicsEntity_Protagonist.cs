@@ -12,8 +12,6 @@ namespace GALDAVIA.Entities.Humanoid
         [SerializeField]
         private Character character;
 
-        public Character Character => character;
-
         protected override void OnEnableEx()
         {
             base.OnEnableEx();

@@ -61,7 +61,6 @@ public class EntityTests
 	public void HingeBarsSwingSettleAndKeepToTheirLimits()
 	{
 		using var world = new World();
-		Physics2D.gravity = new Vector2(0f, -9.81f);
 		var body = world.Add<Rigidbody2D>("Body");
 		body.gravityScale = 0f;
 		VehicleJiggleHingeBar Bar(bool limits) => world.Add<VehicleJiggleHingeBar>("Bar", body.gameObject).With(("parentRigidbody", body), ("dampingFactor", 0.95f),

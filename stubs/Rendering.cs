@@ -57,7 +57,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Color color = Color.white;
-		public Sprite sprite;
 	}
 }
 

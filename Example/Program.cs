@@ -134,3 +134,5 @@ ZombieChaseSoundPlayer.PlayerState chaseWhilePlaying = chaseSound.State;
 states.Set(build, true);
 PhysicsEntity_AI_Zombie restored = Loaded("Zombie").GetComponent<PhysicsEntity_AI_Zombie>();
 Console.WriteLine($"After the stop: step {PhysicsStepper.Step}; zombie flipped {restored.Flipped}, active {restored.Active}; chase sound {chaseWhilePlaying} -> {chaseSound.State}");
+Rigidbody2D carBody = Loaded("Car").transform.GetComponentInChildren<Rigidbody2D>();
+Console.WriteLine($"Car body after the stop: at ({carBody.position.x:0.00}, {carBody.position.y:0.00}), velocity ({carBody.velocity.x:0.00}, {carBody.velocity.y:0.00})");

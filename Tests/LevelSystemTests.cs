@@ -88,6 +88,8 @@ public class LevelSystemTests
 		var body = world.Add<Rigidbody2D>("Body");
 		var bar = world.Add<VehicleJiggleHingeBar>("Bar", body.gameObject).With(("parentRigidbody", body));
 		var timer = world.Add<Timer>("Timer");
+		var mover = world.Add<Rigidbody2D>("Mover");
+		(mover.position, mover.rotation, mover.velocity, mover.angularVelocity) = (new Vector2(1f, 2f), 10f, new Vector2(3f, 0f), 45f);
 		var player = world.Systems.GetComponent<ZombieChaseSoundPlayer>();
 		world.Scene.Start();
 		Quaternion barRotation = bar.transform.rotation;
@@ -97,11 +99,13 @@ public class LevelSystemTests
 		zombie.Active = false;
 		Assert.Equal((true, ZombieChaseSoundPlayer.PlayerState.PlaybackPending), (timer.HasTriggered, player.State));
 		Assert.NotEqual(barRotation, bar.transform.rotation);
+		Assert.NotEqual((new Vector2(1f, 2f), 10f, new Vector2(3f, 0f)), (mover.position, mover.rotation, mover.velocity));
 
 		world.States.Set(world.Build, true);
 		Assert.Equal((false, true, false), (zombie.Flipped, zombie.Active, timer.HasTriggered));
 		Assert.Equal((ZombieChaseSoundPlayer.PlayerState.NoChasingZombies, float.MaxValue), (player.State, player.NextPlayTime));
 		Assert.Equal(barRotation, bar.transform.rotation);
+		Assert.Equal((new Vector2(1f, 2f), 10f, new Vector2(3f, 0f), 45f), (mover.position, mover.rotation, mover.velocity, mover.angularVelocity));
 		Assert.Equal((0, 0f), (PhysicsStepper.Step, PhysicsStepper.Time));
 	}
 

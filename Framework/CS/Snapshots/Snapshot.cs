@@ -7,13 +7,15 @@ namespace CS.Snapshots
 {
 	/// <summary>
 	/// The [ComponentSnapshot] members of every snapshot component in the scene, private ones and
-	/// those of base classes included, as they were at one step.
+	/// those of base classes included, and the place and motion of every body in the scene, as they
+	/// were at one step.
 	/// </summary>
 	public class Snapshot
 	{
 		private readonly int step;
 		private readonly Component[] components;
 		private readonly List<(Component component, MemberInfo member, object value)> values = new List<(Component, MemberInfo, object)>();
+		private readonly (Rigidbody2D body, Vector2 position, float rotation, Vector2 velocity, float angularVelocity)[] bodies;
 
 		public Snapshot(int step)
 		{
@@ -28,6 +30,7 @@ namespace CS.Snapshots
 					values.Add((component, member, member is FieldInfo field ? field.GetValue(component) : ((PropertyInfo)member).GetValue(component)));
 				}
 			}
+			bodies = Object.FindObjectsOfType<Rigidbody2D>().Select(b => (b, b.position, b.rotation, b.velocity, b.angularVelocity)).ToArray();
 		}
 
 		private static IEnumerable<MemberInfo> Members(Component component)
@@ -45,7 +48,7 @@ namespace CS.Snapshots
 		}
 
 		/// <summary>
-		/// Writes the values back into the components that still exist.
+		/// Writes the values back into the components and the bodies that still exist.
 		/// </summary>
 		public void Restore()
 		{
@@ -59,6 +62,13 @@ namespace CS.Snapshots
 				{
 					((PropertyInfo)member).SetValue(component, value);
 				}
+			}
+			foreach (var (body, position, rotation, velocity, angularVelocity) in bodies.Where(b => b.body != null))
+			{
+				body.position = position;
+				body.rotation = rotation;
+				body.velocity = velocity;
+				body.angularVelocity = angularVelocity;
 			}
 			foreach (Component component in components.Where(c => c != null))
 			{

@@ -32,6 +32,11 @@ public class EntityTests
 		Assert.Equal((1, 1, 1, 1, 2, 2), (zombies.Count, zombies.ActiveCount, enemies.Count, enemies.ActiveCount, all.Count, all.ActiveCount));
 		zombie.Active = false;
 		Assert.Equal((0, 1, 1), (zombies.ActiveCount, all.ActiveCount, enemies.ActiveCount));
+		var late = world.Add<PhysicsEntity_AI_Zombie>("Late zombie");
+		Scene.Run(2);
+		Assert.Equal((2, 1), (zombies.Count, zombies.ActiveCount));
+		late.enabled = false;
+		Assert.Equal((1, 0), (zombies.Count, zombies.ActiveCount));
 
 		var controller = new Controller();
 		human.EntityController = zombie.EntityController = controller;

@@ -37,9 +37,10 @@ namespace GALDAVIA.Entities
         {
             entities.Add(registrant);
             entitiesLookup.Add(registrant.GetInstanceID(), registrant);
-            // Any registrant change is raised again as a registry change, so dependants such as
-            // counters recount.
+            // Registering, unregistering and any registrant change are raised as a registry change,
+            // so dependants such as counters recount.
             registrant.Changed += Registrant_Changed;
+            SetChanged();
         }
 
         public override void Unregister(PhysicsEntity_Base registrant)
@@ -47,6 +48,7 @@ namespace GALDAVIA.Entities
             entities.Remove(registrant);
             entitiesLookup.Remove(registrant.GetInstanceID());
             registrant.Changed -= Registrant_Changed;
+            SetChanged();
         }
 
         private void Registrant_Changed(IDependencyObject obj)

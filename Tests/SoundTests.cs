@@ -110,6 +110,11 @@ public class SoundTests
 		Assert.Equal(new[] { "Wheel", "Splat", "Crash", "Finish" }, Played());
 		Assert.Equal(new[] { 1f, 4f, 5f }, AudioController.played.Take(3).Select(a => a.position.x));
 
+		AudioController.played.Clear();
+		world.States.Set(world.Pause, true);
+		world.Play(1);
+		Assert.False(running.isPlaying);
+		running = AudioController.played.Single(a => a.item == "Running" && a.parent == car.MainBody.transform);
 		sound.enabled = false;
 		Assert.False(running.isPlaying);
 	}

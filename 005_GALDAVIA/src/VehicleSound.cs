@@ -225,6 +225,8 @@ public class VehicleSound : InitializationBehaviour
 		// when it begins from standstill.
 		if (vehicle.Force > 0.0f && vehicle.Speed > 0.0f)
 		{
+			// A resumed run plays anew, so the sounds of the earlier play are stopped first.
+			StopSound();
 			Transform pivot = vehicle.MainBody.transform;
 
 			if (Mathf.Abs(vehicle.InitialSpeed) == 0.0f)

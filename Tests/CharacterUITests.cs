@@ -54,6 +54,9 @@ public class CharacterUITests
 		Assert.Equal(("Vera", veraIcon, Color.gray), (name.text, image.sprite, sprite.color));
 		Assert.Equal((true, true), (femaleContent.activeSelf, selectedContent.activeSelf));
 		Assert.Equal(new[] { "VeraBody(Clone)" }, body.transform.Cast<Transform>().Select(t => t.name));
+		instantiator.enabled = false;
+		instantiator.enabled = true;
+		Assert.Equal(new[] { "VeraBody(Clone)" }, body.transform.Cast<Transform>().Select(t => t.name));
 
 		selected.SetImmediate(null);
 		Assert.Equal(("", veraIcon, false, false), (name.text, image.sprite, femaleContent.activeSelf, selectedContent.activeSelf));

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Keeps at most one child instance of the bound character's in-game or sequence prefab, destroyed
-/// on disable.
+/// on disable and made again on enable.
 /// </summary>
 public class CharacterPrefabInstantiator : InitializationBehaviour
 {
@@ -26,6 +26,18 @@ public class CharacterPrefabInstantiator : InitializationBehaviour
 	protected override IEnumerable AwakeEx()
 	{
 		yield return WaitAll(base.AwakeEx(), GetService(out characterBinding, characterBindingName));
+	}
+
+	protected override void OnEnableEx()
+	{
+		base.OnEnableEx();
+
+		// The instance destroyed on disable comes back on enable. On the first enable there is
+		// none yet, and the service change that follows makes it.
+		if (!ReferenceEquals(instance, null))
+		{
+			OnServiceChanged();
+		}
 	}
 
 	protected override void OnDisableEx()

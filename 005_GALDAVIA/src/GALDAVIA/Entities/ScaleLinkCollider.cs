@@ -52,8 +52,8 @@ namespace GALDAVIA.Entities
 
             Vector2 basicSize = capsuleCollider.size;
             float colliderRadius = basicSize.y / 2;
-            // Local width that gives a world length of one unit plus the capsule's end caps, e.g.
-            // scale 4, radius 0.25 gives 0.375 local, which is 1.5 world.
+            // Local width that gives a world length of the link (the parent scale) plus the capsule's
+            // end caps, e.g. scale 4, radius 0.25 gives 1.125 local, which is 4.5 world.
             basicSize.x = (1 / scale) * ((2 * colliderRadius) + scale);
             capsuleCollider.size = basicSize;
             capsuleCollider.enabled = true;

@@ -14,7 +14,7 @@ public class CharacterRootBinding : RootBinding<Character>
 		// A blank id leaves the binding empty; an unknown id binds null.
 		if (!string.IsNullOrWhiteSpace(defaultCharacterId))
 		{
-			SetImmediate(SingletonInitializationBehaviour<AllCharactersLookup>.instance.GetCharacter(defaultCharacterId));
+			SetImmediate(AllCharactersLookup.instance.GetCharacter(defaultCharacterId));
 		}
 	}
 }

@@ -16,7 +16,7 @@ public struct SerializedBridge {
     [ProtoMember(2)]
     public List<SerializedBridgeJoint> BridgeJoints;
 
-    Dictionary<int, global::ProtoBuf.UnityDataTypes.float2> bridgeJointPositionCache;
+    Dictionary<int, float2> bridgeJointPositionCache;
 
     /// <summary>
     /// Only BridgeLinks is checked, so a bridge with links but no joints counts as valid.

@@ -1,5 +1,4 @@
 using CS.BridgeGameSDK;
-using CS.Essentials;
 using CS.Serializer;
 using System.Collections.Generic;
 using UnityEngine;
@@ -33,7 +32,7 @@ public class SetBuildableElementsOverrideOnSceneLoad : MonoBehaviour, ICSSceneDe
 			configs.Add(constructionElementConfigs[constructionElementsIdxs[i]]);
 		}
 
-		SingletonInitializationBehaviour<ConstructionElementsAvailabilityHandler>.instance.SetOverrideAvailability(configs);
+		ConstructionElementsAvailabilityHandler.instance.SetOverrideAvailability(configs);
 	}
 
 	public void OnSceneDeserialized(bool playing)

@@ -253,7 +253,7 @@ public class VehicleSound : InitializationBehaviour
 	{
 		if (impulse >= axleCollisionImpulseThreshold)
 		{
-			CS.AudioToolkit.AudioController.Play(wheelImpactAudioItem, (Vector3)position, null);
+			CS.AudioToolkit.AudioController.Play(wheelImpactAudioItem, position, null);
 		}
 	}
 

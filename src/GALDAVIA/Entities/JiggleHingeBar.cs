@@ -152,7 +152,7 @@ namespace GALDAVIA.Entities
 
         private Vector2 GetHingeVelocity()
         {
-            return ParentRigidbody.GetRelativePointVelocity(LocalHingePosition); ;
+            return ParentRigidbody.GetRelativePointVelocity(LocalHingePosition);
         }
 
         protected virtual Vector3 GetAdditionalAngles()

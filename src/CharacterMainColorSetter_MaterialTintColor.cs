@@ -13,13 +13,13 @@ public class CharacterMainColorSetter_MaterialTintColor : InitializationBehaviou
 	public string materialParameterName = "_Color";
 	public int materialIndex = 0;
 
-	private Material m;
+	private Material material;
 	protected override IEnumerable AwakeEx()
 	{
 		yield return WaitAll(base.AwakeEx(), GetService(out Source, SourceName));
 		// Accessing materials gives this renderer its own instance, so the tint affects only this
 		// object; materialIndex must be in range.
-		m = GetComponent<Renderer>().materials[materialIndex];
+		material = GetComponent<Renderer>().materials[materialIndex];
 	}
 
 	protected override void OnServiceChanged()
@@ -31,6 +31,6 @@ public class CharacterMainColorSetter_MaterialTintColor : InitializationBehaviou
 			return;
 		}
 		// Main colour multiplied by the tint, e.g. gray times white leaves gray.
-		m.SetColor(materialParameterName, Source.Data.MainColor * multiplyColor); 
+		material.SetColor(materialParameterName, Source.Data.MainColor * multiplyColor); 
 	}
 }

@@ -47,14 +47,14 @@ namespace GALDAVIA.Entities
         protected override void OnServiceChanged()
         {
             base.OnServiceChanged();
-            var _Entities = PhysicsEntitiesRegistry.instance.GetPhysicsEntities<T>();
+            var entities = PhysicsEntitiesRegistry.instance.GetPhysicsEntities<T>();
             // Count and ActiveCount are set when the service changes, not when an entity is
             // toggled on its own.
-            Count = _Entities.Count();
-            ActiveCount = _Entities.Count(x => x.Active);
+            Count = entities.Count();
+            ActiveCount = entities.Count(x => x.Active);
             // Stores the deferred query, so enumerating it later reflects the registry's current
             // contents.
-            this.Entities = _Entities;
+            this.Entities = entities;
             SetChanged();
         }
     }

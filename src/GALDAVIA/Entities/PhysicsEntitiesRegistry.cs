@@ -71,13 +71,13 @@ namespace GALDAVIA.Entities
         /// </summary>
         public IEnumerable<T> GetPhysicsEntities<T>()
         {
-            var T_Type = typeof(T);
+            var type = typeof(T);
 
-            using (TordeRelProfiling.Profile("Returning entities of type " + T_Type.AssemblyQualifiedName))
+            using (TordeRelProfiling.Profile("Returning entities of type " + type.AssemblyQualifiedName))
             {
                 // The query is deferred, so the profiled scope measures only its construction, not
                 // its enumeration.
-                return entities.Where(x => T_Type.IsAssignableFrom(x.GetType())).Cast<T>();
+                return entities.Where(x => type.IsAssignableFrom(x.GetType())).Cast<T>();
             }
         }
     }

@@ -94,8 +94,8 @@ namespace GALDAVIA.Sound
                         {
                             // The upper bound here is the count, so every index from zero to count
                             // minus one can be chosen.
-                            int zombieId = RandomHelper.Range(0, aliveAndChasingZombies.Count);
-                            aliveAndChasingZombies[zombieId].GetComponent<HumanoidSound>().PlayVoice("ZombieChasing");
+                            int zombieIndex = RandomHelper.Range(0, aliveAndChasingZombies.Count);
+                            aliveAndChasingZombies[zombieIndex].GetComponent<HumanoidSound>().PlayVoice("ZombieChasing");
                             NextPlayTime = GetNextPlayTime();
                         }
                     }
